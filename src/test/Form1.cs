@@ -1,0 +1,155 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace test
+{
+public partial class Form1 : Form
+{
+private Button button1;
+private System.ComponentModel.Container components;
+private Image picture;
+private Button button2;
+private Point pictureLocation;
+
+public Form1()
+{
+var initialized = false;
+try
+{
+InitializeComponent();
+initialized = true;
+}
+finally
+{
+if (!initialized)
+{
+base.Dispose(true);
+}
+}
+}
+
+private void DestroyComponents()
+{
+System.ComponentModel.Container container = components;
+
+if (container != null)
+{
+((IDisposable)(container)).Dispose();
+}
+}
+
+private void InitializeComponent()
+{
+var resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
+button1 = (Button)(new Button());
+button2 = (Button)(new Button());
+SuspendLayout();
+button1.Font = (Font)(new Font("MS UI Gothic", 12f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128))));
+System.Drawing.Size button2Size;
+System.Drawing.Point button2Location;
+System.Drawing.Size button1Size;
+var button1Location = new Point(3, 294);
+button1.Location = button1Location;
+button1.Name = "button1";
+button1Size = (Size)(new Size(58, 32));
+button1.Size = button1Size;
+button1.TabIndex = 1;
+button1.Text = "実行";
+button1.UseVisualStyleBackColor = true;
+button1.Click += new EventHandler(button1_Click);
+button2Location = (Point)(new Point(3, 259));
+((Control)(button2)).Location = button2Location;
+((Control)(button2)).Name = "button2";
+button2Size = (Size)(new Size(42, 29));
+((Control)(button2)).Size = button2Size;
+button2.TabIndex = 2;
+button2.Text = "終了";
+button2.UseVisualStyleBackColor = true;
+button2.Click += new EventHandler(button2_Click);
+AllowDrop = true;
+AutoScaleMode = AutoScaleMode.None;
+BackgroundImage = ((Image)(resources.GetObject("$this.BackgroundImage")));
+BackgroundImageLayout = ImageLayout.Center;
+System.Drawing.Size clientSize;
+clientSize = (Size)(new Size(114, 334));
+ClientSize = clientSize;
+ControlBox = false;
+Controls.Add((Control)(button2));
+Controls.Add((Control)(((Control)(button1))));
+Cursor = Cursors.Default;
+FormBorderStyle = FormBorderStyle.FixedSingle;
+Icon = ((Icon)(resources.GetObject("$this.Icon")));
+MaximizeBox = false;
+System.Drawing.Size maximumSize;
+maximumSize = (Size)(new Size(120, 360));
+((Form)(this)).MaximumSize = maximumSize;
+MinimizeBox = false;
+System.Drawing.Size minimumSize;
+minimumSize = (Size)(new Size(120, 360));
+((Form)(this)).MinimumSize = minimumSize;
+Name = "Form1";
+SizeGripStyle = SizeGripStyle.Hide;
+((Form)(this)).Text = "renameMaid";
+TopMost = true;
+DragDrop += new DragEventHandler(Form1_DragDrop);
+DragEnter += new DragEventHandler(Form1_DragEnter);
+Load += new EventHandler(Form1_Load);
+ResumeLayout(false);
+}
+
+protected override void OnPaint(PaintEventArgs e)
+{
+base.OnPaint(e);
+// The picture is drawn only once a location other than (0,0) is set, so a picture placed exactly
+// at the origin never appears.
+if (picture != null && pictureLocation != Point.Empty)
+{
+e.Graphics.DrawImage(picture, pictureLocation);
+}
+}
+
+private void Form1_Load(object sender, EventArgs e)
+{
+}
+
+private void Form1_DragEnter(object sender, DragEventArgs e)
+{
+// File drops are accepted only while Module1.asf is zero; any other data or state shows the
+// no-drop cursor.
+if (e.Data.GetDataPresent(DataFormats.FileDrop) && Module1.asf == 0)
+{
+e.Effect = DragDropEffects.All;
+}
+else
+{
+e.Effect = DragDropEffects.None;
+}
+}
+
+private void button2_Click(object sender, EventArgs e)
+{
+Module1.exit(0);
+}
+
+protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+{
+if (disposing)
+{
+try
+{
+DestroyComponents();
+}
+finally
+{
+base.Dispose(true);
+}
+}
+else
+{
+base.Dispose(false);
+}
+}
+}
+}
