@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -12,6 +14,7 @@ private System.ComponentModel.Container components;
 private Image picture;
 private Button button2;
 private Point pictureLocation;
+private string[] droppedFiles = new string[0];
 
 public Form1()
 {
@@ -126,6 +129,37 @@ else
 {
 e.Effect = DragDropEffects.None;
 }
+}
+
+private void Form1_DragDrop(object sender, DragEventArgs e)
+{
+// The paths wait for 実行, and the form's icon at the drop point shows that they do.
+droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
+Module1.asf = 1;
+picture = Icon.ToBitmap();
+pictureLocation = PointToClient(new Point(e.X, e.Y));
+Invalidate();
+}
+
+private void button1_Click(object sender, EventArgs e)
+{
+var serial = 0;
+foreach (var path in droppedFiles.OrderBy(Path.GetFileName))
+{
+serial++;
+try
+{
+File.Move(path, Path.Combine(Path.GetDirectoryName(path), serial.ToString("000") + Path.GetExtension(path)));
+}
+catch (IOException)
+{
+// A folder, a file gone since or a new name already taken is left as it is.
+}
+}
+droppedFiles = new string[0];
+Module1.asf = 0;
+picture = null;
+Invalidate();
 }
 
 private void button2_Click(object sender, EventArgs e)
