@@ -41,7 +41,6 @@ t[5] = (int)n;
 public static void delete(int block)
 {
 Marshal.FreeHGlobal(blocks[block]);
-blocks[block] = IntPtr.Zero;
 }
 
 // Up to a capacity of 15 the characters stand in the buffer itself, else in a block.
