@@ -33,8 +33,9 @@ blocks.Add(Marshal.AllocHGlobal((int)n + 1));
 t[1] = blocks.Count - 1;
 t[6] = (int)n;
 }
-Buffer.MemoryCopy(text(source) + offset, text(target), n, n);
-text(target)[n] = 0;
+byte* to = text(target);
+Buffer.MemoryCopy(text(source) + offset, to, n, n);
+to[n] = 0;
 t[5] = (int)n;
 }
 
