@@ -19,7 +19,7 @@ Environment.Exit(code);
 }
 
 // std::string's assign(source, offset, count): a count past the end takes the rest.
-public static void bed(TextBuffer* target, TextBuffer* source, uint offset, uint count)
+public static void assign(TextBuffer* target, TextBuffer* source, uint offset, uint count)
 {
 int* t = (int*)target;
 uint n = Math.Min(count, (uint)((int*)source)[5] - offset);

@@ -12,7 +12,7 @@ return Marshal.PtrToStringAnsi(b[6] < 16 ? (IntPtr)(b + 1) : Module1.blocks[b[1]
 }
 
 [Fact]
-public void CopiesThroughBedAndReleaseStorageEmpties()
+public void CopiesThroughAssignAndReleaseStorageEmpties()
 {
 // A 20-character source keeps its characters in a block.
 TextBuffer source, target;
@@ -24,9 +24,9 @@ TextBuffer.AssignFrom(&target, &source);
 Assert.Equal("0123456789abcdefghij", Read(&target));
 TextBuffer.ReleaseStorage(&target);
 Assert.Equal("", Read(&target));
-Module1.bed(&target, &source, 10, 2);
+Module1.assign(&target, &source, 10, 2);
 Assert.Equal("ab", Read(&target));
-Module1.bed(&target, &source, 3, 4294967295);
+Module1.assign(&target, &source, 3, uint.MaxValue);
 Assert.Equal("3456789abcdefghij", Read(&target));
 }
 }

@@ -10,7 +10,7 @@ public static void AssignFrom(TextBuffer* target, TextBuffer* source)
 *(((int *)(target)) + 6) = 15;
 *(((int *)(target)) + 5) = 0;
 *((sbyte *)(((int *)(target)) + 1)) = 0;
-Module1.bed(target, source, 0, 4294967295);
+Module1.assign(target, source, 0, uint.MaxValue);
 }
 
 public static void ReleaseStorage(TextBuffer* target)
