@@ -7,7 +7,7 @@ using std;
 static unsafe class Module1
 {
 // Nonzero while dropped files wait for 実行, so that no further drop is taken.
-public static int asf;
+public static int filesWaiting;
 
 // A 64-bit process can't keep a pointer in TextBuffer's int at offset 4, so that int holds an
 // index into this table of storage blocks.

@@ -119,9 +119,9 @@ private void Form1_Load(object sender, EventArgs e)
 
 private void Form1_DragEnter(object sender, DragEventArgs e)
 {
-// File drops are accepted only while Module1.asf is zero; any other data or state shows the
+// File drops are accepted only while Module1.filesWaiting is zero; any other data or state shows the
 // no-drop cursor.
-if (e.Data.GetDataPresent(DataFormats.FileDrop) && Module1.asf == 0)
+if (e.Data.GetDataPresent(DataFormats.FileDrop) && Module1.filesWaiting == 0)
 {
 e.Effect = DragDropEffects.All;
 }
@@ -135,7 +135,7 @@ private void Form1_DragDrop(object sender, DragEventArgs e)
 {
 // The paths wait for 実行, and the form's icon at the drop point shows that they do.
 droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
-Module1.asf = 1;
+Module1.filesWaiting = 1;
 picture = Icon.ToBitmap();
 pictureLocation = PointToClient(new Point(e.X, e.Y));
 Invalidate();
@@ -157,7 +157,7 @@ catch (IOException)
 }
 }
 droppedFiles = new string[0];
-Module1.asf = 0;
+Module1.filesWaiting = 0;
 picture = null;
 Invalidate();
 }
