@@ -39,17 +39,17 @@ System.ComponentModel.Container container = components;
 
 if (container != null)
 {
-((IDisposable)(container)).Dispose();
+container.Dispose();
 }
 }
 
 private void InitializeComponent()
 {
 var resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-button1 = (Button)(new Button());
-button2 = (Button)(new Button());
+button1 = new Button();
+button2 = new Button();
 SuspendLayout();
-button1.Font = (Font)(new Font("MS UI Gothic", 12f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128))));
+button1.Font = new Font("MS UI Gothic", 12f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(128)));
 System.Drawing.Size button2Size;
 System.Drawing.Point button2Location;
 System.Drawing.Size button1Size;
@@ -63,10 +63,10 @@ button1.Text = "実行";
 button1.UseVisualStyleBackColor = true;
 button1.Click += new EventHandler(button1_Click);
 button2Location = (Point)(new Point(3, 259));
-((Control)(button2)).Location = button2Location;
-((Control)(button2)).Name = "button2";
+button2.Location = button2Location;
+button2.Name = "button2";
 button2Size = (Size)(new Size(42, 29));
-((Control)(button2)).Size = button2Size;
+button2.Size = button2Size;
 button2.TabIndex = 2;
 button2.Text = "終了";
 button2.UseVisualStyleBackColor = true;
@@ -79,22 +79,22 @@ System.Drawing.Size clientSize;
 clientSize = (Size)(new Size(114, 334));
 ClientSize = clientSize;
 ControlBox = false;
-Controls.Add((Control)(button2));
-Controls.Add((Control)(((Control)(button1))));
+Controls.Add(button2);
+Controls.Add(button1);
 Cursor = Cursors.Default;
 FormBorderStyle = FormBorderStyle.FixedSingle;
 Icon = ((Icon)(resources.GetObject("$this.Icon")));
 MaximizeBox = false;
 System.Drawing.Size maximumSize;
 maximumSize = (Size)(new Size(120, 360));
-((Form)(this)).MaximumSize = maximumSize;
+MaximumSize = maximumSize;
 MinimizeBox = false;
 System.Drawing.Size minimumSize;
 minimumSize = (Size)(new Size(120, 360));
-((Form)(this)).MinimumSize = minimumSize;
+MinimumSize = minimumSize;
 Name = "Form1";
 SizeGripStyle = SizeGripStyle.Hide;
-((Form)(this)).Text = "renameMaid";
+Text = "renameMaid";
 TopMost = true;
 DragDrop += new DragEventHandler(Form1_DragDrop);
 DragEnter += new DragEventHandler(Form1_DragEnter);
