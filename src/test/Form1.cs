@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace test
@@ -167,7 +166,7 @@ private void button2_Click(object sender, EventArgs e)
 Module1.exit(0);
 }
 
-protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+protected override void Dispose(bool disposing)
 {
 if (disposing)
 {
