@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using std;
 
-// The globals and C runtime calls that the first commit's code reaches unqualified.
+// The globals and C runtime calls that Form1 and std reach unqualified.
 static unsafe class Module1
 {
 // Nonzero while dropped files wait for 実行, so that no further drop is taken.
